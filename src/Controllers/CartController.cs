@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using Eldavan.Models;
+
+namespace Eldavan.Controllers
+{
+    public class CartController : Controller
+    {
+        static List<Burger> listb = new List<Burger>();
+        static List<Sandwich> lists= new List<Sandwich>();
+        static List<Muffin> listm = new List<Muffin>();
+        static List<Patty> listp = new List<Patty>();
+        static List<Cooky> listc = new List<Cooky>();
+        static SnacktimeEntities2 db=new SnacktimeEntities2();
+        static List<Order> listo = new List<Order>();
+        private IUserRepository userObj;
+        private IOrderRepository orderObj;
+        public CartController(IOrderRepository o,IUserRepository u)
+        {
+            userObj = u;
+            orderObj = o;
+
+        }
+
+
+        public ActionResult AddtoCartB()
+        {
+            int pid = Convert.ToInt32(Request["pid"].ToString());
+            var b = db.Burgers.Find(pid);
+            Burger json = new Burger();
+            json.Name = b.Name;
+            json.Price = b.Price;
+            listb.Add(json);
+            Session["abc"] = "abc;" + json.Name;
+
+            return Redirect("/Product/burgers");
+        }
+        public ActionResult AddtoCartS()
+        {
+            int pid = Convert.ToInt32(Request["pid"].ToString());
+            var b = db.Sandwiches.Find(pid);
+            Sandwich json = new Sandwich();
+            json.Name = b.Name;
+            json.Price = b.Price;
+            lists.Add(json);
+            Session["abc"] = "abc;" + json.Name;
+
+            return Redirect("/Product/sandwiches");
+        }
+        public ActionResult AddtoCartM()
+        {
+            int pid = Convert.ToInt32(Request["pid"].ToString());
+            var b = db.Muffins.Find(pid);
+            Muffin json = new Muffin();
+            json.Name = b.Name;
+            json.Price = b.Price;
+            listm.Add(json);
+            Session["abc"] = "abc;" + json.Name;
+            return Redirect("/Product/muffins");
+        }
+        public ActionResult AddtoCartP()
+        {
+            int pid = Convert.ToInt32(Request["pid"].ToString());
+            var b = db.Patties.Find(pid);
+            Patty json = new Patty();
+            json.Name = b.Name;
+            json.Price = b.Price;
+            listp.Add(json);
+            Session["abc"] = "abc;" + json.Name;
+            return Redirect("/Product/patties");
+        }
+        public ActionResult AddtoCartC()
+        {
+            int pid = Convert.ToInt32(Request["pid"].ToString());
+            var b = db.Cookies.Find(pid);
+            Cooky json = new Cooky();
+            json.Name = b.Name;
+            json.Price = b.Price;
+            listc.Add(json);
+            Session["abc"] = "abc;" + json.Name;
+            return Redirect("/Product/cookies");
+        }
+        public ActionResult CheckOut()
+        {
+            Session["abc"] = null;
+            listo = new List<Order>();
+
+            foreach (var b in listb)
+            {
+                Order m = new Order();
+                m.Name = b.Name;
+                m.Price = b.Price;
+                listo.Add(m);
+            }
+
+            foreach (var b in lists)
+            {
+                Order m = new Order();
+                m.Name = b.Name;
+                m.Price = b.Price;
+                listo.Add(m);
+            }
+            foreach (var b in listm)
+            {
+                Order m = new Order();
+                m.Price = b.Price;
+                m.Name = b.Name;
+                listo.Add(m);
+            }
+            foreach (var b in listp)
+            {
+                Order m = new Order();
+                m.Price = b.Price;
+                m.Name = b.Name;
+                listo.Add(m);
+            }
+            foreach (var b in listc)
+            {
+                Order m = new Order();
+                m.Price = b.Price;
+                m.Name = b.Name;
+                listo.Add(m);
+            }
+            return View(listo);
+        }
+        public ActionResult GenBill()
+        {
+            int sum = 0;
+            User u = new User();
+            Order o = new Order();
+            foreach (var a in listo)
+            {
+                sum = sum + Convert.ToInt32(a.Price);
+                o.Name = o.Name + a.Name + ",";
+            }
+            o.Price = sum.ToString();
+            DateTime curdate = DateTime.Today;
+            o.Date = curdate.ToString();
+            orderObj.saveOrder(o);
+            listb = new List<Burger>();
+            lists = new List<Sandwich>();
+            listm = new List<Muffin>();
+            listp = new List<Patty>();
+            listc = new List<Cooky>();
+            listo = new List<Order>();
+            ViewBag.sum = sum;
+            return View(sum);
+        }
+
+    }
+}

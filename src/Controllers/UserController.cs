@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using Eldavan.Models;
+
+namespace Eldavan.Controllers
+{
+    public class UserController : Controller
+    {
+        private IUserRepository obj;
+        public UserController(IUserRepository i)
+        {
+            obj = i;
+        }
+        [HttpPost]
+        public ActionResult login(User u1)
+        {
+            bool success = false;
+            if (u1.Username == null)
+            {
+                success = true;
+                ModelState.AddModelError("Username", "Please provide a valid Username");
+            }
+            if (u1.password == null)
+            {
+                success = true;
+                ModelState.AddModelError("Password", "Please provide a valid Password");
+            }
+            if (u1.Username != null && u1.password != null)
+            {
+                var u = obj.verify();
+                foreach (var a in u)
+                {
+                    if (a.Username == u1.Username && a.password == u1.password)
+                    {
+                        success = true;
+                        return RedirectToAction("home2", "Product");
+                    }
+                }
+                return RedirectToAction("Signerror", "User");
+            }
+            if (success == false)
+            {
+                string abc = "Username or password invalid!";
+                ViewBag.label = abc;
+            }
+            return View();
+        }
+        [HttpPost]
+        public ActionResult logup(User u1)
+        {
+            if (u1.Username == null)
+            {
+                ModelState.AddModelError("Username", "Please provide a valid User Name");
+            }
+            if (u1.Username != null)
+            {
+                List<User> u = obj.verify();
+                foreach (var u2 in u)
+                {
+                    if (u2.Username == u1.Username)
+                    {
+                        ModelState.AddModelError("Username", "User Name already in use!");
+                    }
+                }
+            }
+            if (u1.password == null)
+            {
+                ModelState.AddModelError("Password", "Please provide a valid Password");
+            }
+            if (u1.FirstName == null)
+            {
+                ModelState.AddModelError("firstName", "Please provide a valid First Name");
+            }
+            if (u1.Lastname == null)
+            {
+                ModelState.AddModelError("lastName", "Please provide a valid Last Name");
+            }
+            if (u1.Email == null)
+            {
+                ModelState.AddModelError("email", "Please provide a valid email");
+            }
+            if (ModelState.IsValid)
+            {
+                obj.save(u1);
+            }
+
+            return RedirectToAction("home2", "Product");
+        }
+        public ActionResult Signup()
+        {
+            return View();
+        }
+        public ActionResult Signin()
+        {
+            return View();
+        }
+        public ActionResult Signerror()
+        {
+            return View();
+        }
+        public JsonResult CheckUserName(string uname)
+        {
+            List<User> u = obj.verify();
+            foreach (var u2 in u)
+            {
+                if (u2.Username == uname)
+                {
+                    return Json(true, JsonRequestBehavior.AllowGet);
+                }
+            }
+            return Json(false, JsonRequestBehavior.AllowGet);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+namespace Eldavan.Models
+{
+    public class AdminRepository : IadminRepository
+    {
+        public void save(Admin u)
+        {
+            using (SnacktimeEntities2 db = new SnacktimeEntities2())
+            {
+                db.Admins.Add(u);
+                db.SaveChanges();
+            }
+        }
+
+        public List<Admin> verify()
+        {
+            List<Admin> alist;
+            using (SnacktimeEntities2 db = new SnacktimeEntities2())
+            {
+                alist = db.Admins.Select(x => x).ToList();
+            }
+            return alist;
+        }
+    }
+}
