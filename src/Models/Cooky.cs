@@ -1,0 +1,10 @@
+namespace Eldavan.Models
+{
+    public partial class Cooky
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Price { get; set; }
+        public int? Quantity { get; set; }
+    }
+}
