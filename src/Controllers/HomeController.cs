@@ -33,7 +33,7 @@ namespace Eldavan.Controllers
             {
                 if (item.Name==t1)
                 {
-                    return Json(item, JsonRequestBehavior.AllowGet);
+                    return Json(new { item.Id, item.Name, item.Price, item.Image, item.Cid }, JsonRequestBehavior.AllowGet);
                 }
             }
             return Json(null, JsonRequestBehavior.AllowGet);
