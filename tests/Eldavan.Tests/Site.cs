@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Data.Sqlite;
 using Xunit;
@@ -130,9 +131,10 @@ namespace Eldavan.Tests
             return client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
         }
 
+        /// <summary>The body, with the white space between tags left out.</summary>
         public static string Text(this HttpResponseMessage response)
         {
-            return response.Content.ReadAsStringAsync().Result;
+            return Regex.Replace(response.Content.ReadAsStringAsync().Result, @">\s+<", "><");
         }
     }
 }
