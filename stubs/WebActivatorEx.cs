@@ -7,10 +7,9 @@ using System.Reflection;
 
 namespace WebActivatorEx
 {
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class PreApplicationStartMethodAttribute : Attribute
+    public abstract class MethodAttribute : Attribute
     {
-        public PreApplicationStartMethodAttribute(Type type, string methodName)
+        protected MethodAttribute(Type type, string methodName)
         {
             Type = type;
             MethodName = methodName;
@@ -18,19 +17,27 @@ namespace WebActivatorEx
 
         public Type Type { get; private set; }
         public string MethodName { get; private set; }
+
+        public void Invoke()
+        {
+            Type.GetMethod(MethodName).Invoke(null, null);
+        }
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class ApplicationShutdownMethodAttribute : Attribute
+    public sealed class PreApplicationStartMethodAttribute : MethodAttribute
     {
-        public ApplicationShutdownMethodAttribute(Type type, string methodName)
+        public PreApplicationStartMethodAttribute(Type type, string methodName) : base(type, methodName)
         {
-            Type = type;
-            MethodName = methodName;
         }
+    }
 
-        public Type Type { get; private set; }
-        public string MethodName { get; private set; }
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ApplicationShutdownMethodAttribute : MethodAttribute
+    {
+        public ApplicationShutdownMethodAttribute(Type type, string methodName) : base(type, methodName)
+        {
+        }
     }
 
     public static class ActivationManager
@@ -40,14 +47,14 @@ namespace WebActivatorEx
             var assembly = typeof(ActivationManager).Assembly;
             foreach (var start in assembly.GetCustomAttributes<PreApplicationStartMethodAttribute>())
             {
-                start.Type.GetMethod(start.MethodName).Invoke(null, null);
+                start.Invoke();
             }
             // The application's domain is unloaded when it shuts down.
             AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
             {
                 foreach (var stop in assembly.GetCustomAttributes<ApplicationShutdownMethodAttribute>())
                 {
-                    stop.Type.GetMethod(stop.MethodName).Invoke(null, null);
+                    stop.Invoke();
                 }
             };
         }
