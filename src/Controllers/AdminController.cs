@@ -14,6 +14,20 @@ namespace Eldavan.Controllers
             obj = i;
             prod = p;
         }
+
+        /// <summary>
+        /// Only a signed-in admin gets past the sign-in pages; anyone may sign up the first admin.
+        /// </summary>
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            string action = filterContext.ActionDescriptor.ActionName;
+            bool open = action == "login" || action == "signin" || action == "Signerror"
+                || ((action == "logup" || action == "signup") && obj.verify().Count == 0);
+            if (Session["admin"] == null && !open)
+            {
+                filterContext.Result = RedirectToAction("login", "Admin");
+            }
+        }
         public ActionResult Index()
         {
             return View();
@@ -71,12 +85,12 @@ namespace Eldavan.Controllers
             bool success = false;
             if (u1.Username == null)
             {
-                success = true;
+                success = false;
                 ModelState.AddModelError("Username", "Please provide a valid Username");
             }
             if (u1.Password == null)
             {
-                success = true;
+                success = false;
                 ModelState.AddModelError("Password", "Please provide a valid Password");
             }
             if (u1.Username != null && u1.Password != null)
@@ -84,9 +98,10 @@ namespace Eldavan.Controllers
                 var u = obj.verify();
                 foreach (var a in u)
                 {
-                    if (a.Username == u1.Username && a.Password == u1.Password)
+                    if (a.Username == u1.Username && PasswordHash.Matches(u1.Password, a.Password))
                     {
                         success = true;
+                        Session["admin"] = a.Id;
                         return RedirectToAction("Index", "Admin");
                     }
                 }
@@ -104,8 +119,10 @@ namespace Eldavan.Controllers
             return View();
         }
 
+        [HttpPost]
         public ActionResult signup(Admin u1)
         {
+            u1.Password = PasswordHash.Hash(u1.Password);
             obj.save(u1);
 
             return RedirectToAction("Index", "Admin");

@@ -8,13 +8,13 @@ namespace Eldavan.Controllers
 {
     public class CartController : Controller
     {
-        static List<Burger> listb = new List<Burger>();
-        static List<Sandwich> lists= new List<Sandwich>();
-        static List<Muffin> listm = new List<Muffin>();
-        static List<Patty> listp = new List<Patty>();
-        static List<Cooky> listc = new List<Cooky>();
-        static SnacktimeEntities2 db=new SnacktimeEntities2();
-        static List<Order> listo = new List<Order>();
+        List<Burger> listb { get { return Cart<Burger>("listb"); } set { Session["listb"] = value; } }
+        List<Sandwich> lists { get { return Cart<Sandwich>("lists"); } set { Session["lists"] = value; } }
+        List<Muffin> listm { get { return Cart<Muffin>("listm"); } set { Session["listm"] = value; } }
+        List<Patty> listp { get { return Cart<Patty>("listp"); } set { Session["listp"] = value; } }
+        List<Cooky> listc { get { return Cart<Cooky>("listc"); } set { Session["listc"] = value; } }
+        SnacktimeEntities2 db=new SnacktimeEntities2();
+        List<Order> listo { get { return Cart<Order>("listo"); } set { Session["listo"] = value; } }
         private IUserRepository userObj;
         private IOrderRepository orderObj;
         public CartController(IOrderRepository o,IUserRepository u)
@@ -24,11 +24,36 @@ namespace Eldavan.Controllers
 
         }
 
+        /// <summary>
+        /// Each visitor's cart lists are kept in that visitor's session.
+        /// </summary>
+        private List<T> Cart<T>(string name)
+        {
+            if (Session[name] == null)
+            {
+                Session[name] = new List<T>();
+            }
+            return (List<T>)Session[name];
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                db.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
 
         public ActionResult AddtoCartB()
         {
             int pid = Convert.ToInt32(Request["pid"].ToString());
             var b = db.Burgers.Find(pid);
+            if (b == null)
+            {
+                return Redirect("/Product/burgers");
+            }
             Burger json = new Burger();
             json.Name = b.Name;
             json.Price = b.Price;
@@ -41,6 +66,10 @@ namespace Eldavan.Controllers
         {
             int pid = Convert.ToInt32(Request["pid"].ToString());
             var b = db.Sandwiches.Find(pid);
+            if (b == null)
+            {
+                return Redirect("/Product/sandwiches");
+            }
             Sandwich json = new Sandwich();
             json.Name = b.Name;
             json.Price = b.Price;
@@ -53,6 +82,10 @@ namespace Eldavan.Controllers
         {
             int pid = Convert.ToInt32(Request["pid"].ToString());
             var b = db.Muffins.Find(pid);
+            if (b == null)
+            {
+                return Redirect("/Product/muffins");
+            }
             Muffin json = new Muffin();
             json.Name = b.Name;
             json.Price = b.Price;
@@ -64,6 +97,10 @@ namespace Eldavan.Controllers
         {
             int pid = Convert.ToInt32(Request["pid"].ToString());
             var b = db.Patties.Find(pid);
+            if (b == null)
+            {
+                return Redirect("/Product/patties");
+            }
             Patty json = new Patty();
             json.Name = b.Name;
             json.Price = b.Price;
@@ -75,6 +112,10 @@ namespace Eldavan.Controllers
         {
             int pid = Convert.ToInt32(Request["pid"].ToString());
             var b = db.Cookies.Find(pid);
+            if (b == null)
+            {
+                return Redirect("/Product/cookies");
+            }
             Cooky json = new Cooky();
             json.Name = b.Name;
             json.Price = b.Price;
@@ -138,6 +179,7 @@ namespace Eldavan.Controllers
             o.Price = sum.ToString();
             DateTime curdate = DateTime.Today;
             o.Date = curdate.ToString();
+            o.userId = (int?)Session["user"];
             orderObj.saveOrder(o);
             listb = new List<Burger>();
             lists = new List<Sandwich>();

@@ -18,12 +18,12 @@ namespace Eldavan.Controllers
             bool success = false;
             if (u1.Username == null)
             {
-                success = true;
+                success = false;
                 ModelState.AddModelError("Username", "Please provide a valid Username");
             }
             if (u1.password == null)
             {
-                success = true;
+                success = false;
                 ModelState.AddModelError("Password", "Please provide a valid Password");
             }
             if (u1.Username != null && u1.password != null)
@@ -31,9 +31,10 @@ namespace Eldavan.Controllers
                 var u = obj.verify();
                 foreach (var a in u)
                 {
-                    if (a.Username == u1.Username && a.password == u1.password)
+                    if (a.Username == u1.Username && PasswordHash.Matches(u1.password, a.password))
                     {
                         success = true;
+                        Session["user"] = a.userId;
                         return RedirectToAction("home2", "Product");
                     }
                 }
@@ -82,10 +83,12 @@ namespace Eldavan.Controllers
             }
             if (ModelState.IsValid)
             {
+                u1.password = PasswordHash.Hash(u1.password);
                 obj.save(u1);
+                return RedirectToAction("home2", "Product");
             }
 
-            return RedirectToAction("home2", "Product");
+            return View("Signup");
         }
         public ActionResult Signup()
         {

@@ -253,13 +253,17 @@ namespace Eldavan.Models
         }
 
         /// <summary>
-        /// Find returns null when no burger has this id, and Remove is then handed null.
+        /// Find returns null when no burger has this id, and then nothing is removed.
         /// </summary>
         public void delb(int id)
         {
             using(var db=new SnacktimeEntities2())
             {
                 var b=db.Burgers.Find(id);
+                if (b == null)
+                {
+                    return;
+                }
                 // Removal only marks the entity; nothing is deleted until SaveChanges runs.
                 db.Burgers.Remove(b);
                 db.SaveChanges();
@@ -274,6 +278,10 @@ namespace Eldavan.Models
             using (var db = new SnacktimeEntities2())
             {
                 var b = db.Sandwiches.Find(id);
+                if (b == null)
+                {
+                    return;
+                }
                 db.Sandwiches.Remove(b);
                 db.SaveChanges();
             }
@@ -284,6 +292,10 @@ namespace Eldavan.Models
             using (var db = new SnacktimeEntities2())
             {
                 var b = db.Cookies.Find(id);
+                if (b == null)
+                {
+                    return;
+                }
                 db.Cookies.Remove(b);
                 db.SaveChanges();
             }
@@ -294,6 +306,10 @@ namespace Eldavan.Models
             using (var db = new SnacktimeEntities2())
             {
                 var b = db.Patties.Find(id);
+                if (b == null)
+                {
+                    return;
+                }
                 db.Patties.Remove(b);
                 db.SaveChanges();
             }
@@ -304,6 +320,10 @@ namespace Eldavan.Models
             using (var db = new SnacktimeEntities2())
             {
                 var b = db.Muffins.Find(id);
+                if (b == null)
+                {
+                    return;
+                }
                 db.Muffins.Remove(b);
                 db.SaveChanges();
             }

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Net.Http;
 using Xunit;
 
 namespace Eldavan.Tests
@@ -28,12 +29,25 @@ namespace Eldavan.Tests
             return site.Sql("INSERT INTO " + table + " (Name, Price, Quantity) VALUES ($0, '10', 1) RETURNING Id", name)[0];
         }
 
-        [Fact]
-        public void AdminSignsUpThenSignInGoesToAdminToSignerrorOrBackToTheForm()
+        /// <summary>A client signed in as the admin "boss", who signs up first when no admin exists yet.</summary>
+        private HttpClient SignedIn()
         {
             var client = site.Client();
-            Assert.EndsWith("/Admin", client.Post("/Admin/signup", ("Username", "boss"), ("Password", "pw")).Headers.Location.ToString());
+            client.Post("/Admin/signup", ("Username", "boss"), ("Password", "pw"));
             Assert.EndsWith("/Admin", client.Post("/Admin/signin", ("Username", "boss"), ("Password", "pw")).Headers.Location.ToString());
+            return client;
+        }
+
+        [Fact]
+        public void OnlyASignedInAdminSignsUpAnotherAndSignInGoesToAdminToSignerrorOrBackToTheForm()
+        {
+            var admin = SignedIn();
+            Assert.NotEqual("pw", site.Sql("SELECT Password FROM Admins WHERE Username = 'boss'")[0]);
+            var client = site.Client();
+            Assert.EndsWith("/Admin/login", client.Post("/Admin/signup", ("Username", "visitor"), ("Password", "pw")).Headers.Location.ToString());
+            Assert.Empty(site.Sql("SELECT Id FROM Admins WHERE Username = 'visitor'"));
+            Assert.EndsWith("/Admin", admin.Post("/Admin/signup", ("Username", "second"), ("Password", "pw2")).Headers.Location.ToString());
+            Assert.EndsWith("/Admin", client.Post("/Admin/signin", ("Username", "second"), ("Password", "pw2")).Headers.Location.ToString());
             Assert.EndsWith("/Admin/Signerror", client.Post("/Admin/signin", ("Username", "boss"), ("Password", "nope")).Headers.Location.ToString());
 
             var empty = client.Post("/Admin/signin", ("Username", ""), ("Password", "pw"));
@@ -44,9 +58,11 @@ namespace Eldavan.Tests
         }
 
         [Fact]
-        public void AddedItemsShowInTheirLists()
+        public void AddedItemsShowInTheirListsButNotFromAVisitor()
         {
-            var client = site.Client();
+            Assert.EndsWith("/Admin/login", site.Client().Post("/Admin/burger", ("Name", "Visitor burger"), ("Price", "1"), ("Quantity", "1")).Headers.Location.ToString());
+            var client = SignedIn();
+            Assert.DoesNotContain("Visitor burger", client.Get("/Product/burgers").Text());
             foreach (var kind in Kinds)
             {
                 var name = "Added " + kind.Table;
@@ -58,7 +74,7 @@ namespace Eldavan.Tests
         [Fact]
         public void UpdatesChangePriceAndQuantityInTheLists()
         {
-            var client = site.Client();
+            var client = SignedIn();
             foreach (var kind in Kinds)
             {
                 var name = "Updated " + kind.Table;
@@ -71,7 +87,7 @@ namespace Eldavan.Tests
         [Fact]
         public void DeletedItemsLeaveTheirLists()
         {
-            var client = site.Client();
+            var client = SignedIn();
             foreach (var kind in Kinds)
             {
                 var name = "Deleted " + kind.Table;

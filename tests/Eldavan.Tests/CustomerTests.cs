@@ -1,4 +1,5 @@
 using System.Net;
+using System.Net.Http;
 using Xunit;
 
 namespace Eldavan.Tests
@@ -18,6 +19,13 @@ namespace Eldavan.Tests
             return int.Parse(site.Sql("SELECT COUNT(*) FROM Users WHERE Username = $0", name)[0]);
         }
 
+        private HttpClient SignedUp(string name, string password)
+        {
+            var client = site.Client();
+            client.Post("/User/logup", ("Username", name), ("password", password), ("FirstName", "F"), ("Lastname", "L"), ("Email", name + "@example.com"));
+            return client;
+        }
+
         [Fact]
         public void SignUpSavesAUserButNotAnEmptyFieldOrATakenName()
         {
@@ -25,11 +33,14 @@ namespace Eldavan.Tests
             var response = client.Post("/User/logup", ("Username", "carla"), ("password", "pw"), ("FirstName", "Carla"), ("Lastname", "Ruiz"), ("Email", "carla@example.com"));
             Assert.EndsWith("/Product/home2", response.Headers.Location.ToString());
             Assert.Equal(1, Users("carla"));
+            Assert.NotEqual("pw", site.Sql("SELECT password FROM Users WHERE Username = 'carla'")[0]);
 
-            client.Post("/User/logup", ("Username", "carla"), ("password", "other"), ("FirstName", "C"), ("Lastname", "R"), ("Email", "c@example.com"));
+            var taken = client.Post("/User/logup", ("Username", "carla"), ("password", "other"), ("FirstName", "C"), ("Lastname", "R"), ("Email", "c@example.com"));
             Assert.Equal(1, Users("carla"));
-            client.Post("/User/logup", ("Username", "dan"), ("password", "pw"), ("FirstName", "Dan"), ("Lastname", ""), ("Email", "dan@example.com"));
+            Assert.Contains("User Name already in use!", taken.Text());
+            var missing = client.Post("/User/logup", ("Username", "dan"), ("password", "pw"), ("FirstName", "Dan"), ("Lastname", ""), ("Email", "dan@example.com"));
             Assert.Equal(0, Users("dan"));
+            Assert.Contains("Please provide a valid Last Name", missing.Text());
         }
 
         [Fact]
@@ -44,8 +55,7 @@ namespace Eldavan.Tests
         [Fact]
         public void SignInGoesToTheMenuToSignerrorOrBackToTheForm()
         {
-            site.Sql("INSERT INTO Users (Username, password) VALUES ($0, 'secret')", "fay");
-            var client = site.Client();
+            var client = SignedUp("fay", "secret");
             Assert.EndsWith("/Product/home2", client.Post("/User/login", ("Username", "fay"), ("password", "secret")).Headers.Location.ToString());
             Assert.EndsWith("/User/Signerror", client.Post("/User/login", ("Username", "fay"), ("password", "wrong")).Headers.Location.ToString());
 
@@ -74,15 +84,25 @@ namespace Eldavan.Tests
         {
             var burger = site.Sql("INSERT INTO Burgers (Name, Price, Quantity) VALUES ($0, '250', 3) RETURNING Id", "Cart burger")[0];
             var cookie = site.Sql("INSERT INTO Cookies (Name, Price, Quantity) VALUES ($0, '40', 9) RETURNING Id", "Cart cookie")[0];
-            var client = site.Client();
+            var client = SignedUp("gus", "pw");
+            client.Post("/User/login", ("Username", "gus"), ("password", "pw"));
             Assert.EndsWith("/Product/burgers", client.Post("/Cart/AddtoCartB", ("pid", burger)).Headers.Location.ToString());
             Assert.EndsWith("/Product/cookies", client.Post("/Cart/AddtoCartC", ("pid", cookie)).Headers.Location.ToString());
+
+            // Another visitor has a cart of its own, and sees a price changed since the first add.
+            var other = site.Client();
+            site.Sql("UPDATE Cookies SET Price = '45' WHERE Id = $0", cookie);
+            other.Post("/Cart/AddtoCartC", ("pid", cookie));
+            var otherCheckOut = other.Get("/Cart/CheckOut").Text();
+            Assert.DoesNotContain("Cart burger", otherCheckOut);
+            Assert.Contains("<td>Cart cookie</td><td>45</td>", otherCheckOut);
 
             var checkOut = client.Get("/Cart/CheckOut").Text();
             Assert.Contains("<td>Cart burger</td><td>250</td>", checkOut);
             Assert.Contains("<td>Cart cookie</td><td>40</td>", checkOut);
             Assert.Contains("<span id=\"total\">290</span>", client.Get("/Cart/GenBill").Text());
             Assert.Equal("Cart burger,Cart cookie,", site.Sql("SELECT Name FROM Orders WHERE Price = '290'")[0]);
+            Assert.Equal(site.Sql("SELECT userId FROM Users WHERE Username = 'gus'"), site.Sql("SELECT userId FROM Orders WHERE Price = '290'"));
             Assert.DoesNotContain("Cart burger", client.Get("/Cart/CheckOut").Text());
         }
     }
