@@ -21,9 +21,9 @@ namespace Eldavan.Controllers
         protected override void OnActionExecuting(ActionExecutingContext filterContext)
         {
             string action = filterContext.ActionDescriptor.ActionName;
-            bool open = action == "login" || action == "signin" || action == "Signerror"
+            bool open = Session["admin"] != null || action == "login" || action == "signin" || action == "Signerror"
                 || ((action == "logup" || action == "signup") && obj.verify().Count == 0);
-            if (Session["admin"] == null && !open)
+            if (!open)
             {
                 filterContext.Result = RedirectToAction("login", "Admin");
             }
