@@ -7,11 +7,11 @@ namespace Eldavan.Controllers
 {
     public class AdminController : Controller
     {
-        private IadminRepository obj;
+        private IadminRepository adminObj;
         private IProductRepository prod;
         public AdminController(IadminRepository i,IProductRepository p)
         {
-            obj = i;
+            adminObj = i;
             prod = p;
         }
 
@@ -22,7 +22,7 @@ namespace Eldavan.Controllers
         {
             string action = filterContext.ActionDescriptor.ActionName;
             bool open = Session["admin"] != null || action == "login" || action == "signin" || action == "Signerror"
-                || ((action == "logup" || action == "signup") && obj.verify().Count == 0);
+                || ((action == "logup" || action == "signup") && adminObj.verify().Count == 0);
             if (!open)
             {
                 filterContext.Result = RedirectToAction("login", "Admin");
@@ -95,7 +95,7 @@ namespace Eldavan.Controllers
             }
             if (u1.Username != null && u1.Password != null)
             {
-                var u = obj.verify();
+                var u = adminObj.verify();
                 foreach (var a in u)
                 {
                     if (a.Username == u1.Username && PasswordHash.Matches(u1.Password, a.Password))
@@ -123,7 +123,7 @@ namespace Eldavan.Controllers
         public ActionResult signup(Admin u1)
         {
             u1.Password = PasswordHash.Hash(u1.Password);
-            obj.save(u1);
+            adminObj.save(u1);
 
             return RedirectToAction("Index", "Admin");
         }

@@ -6,10 +6,10 @@ namespace Eldavan.Controllers
 {
     public class ProductController : Controller
     {
-        private IProductRepository obj;
+        private IProductRepository prod;
         public ProductController(IProductRepository i)
         {
-            obj = i;
+            prod = i;
         }
 
         public ActionResult home2()
@@ -19,31 +19,31 @@ namespace Eldavan.Controllers
 
         public ActionResult burgers()
         {
-            var b = obj.burger();
+            var b = prod.burger();
             return View(b);
         }
 
         public ActionResult cookies()
         {
-            var b = obj.cookies();
+            var b = prod.cookies();
             return View(b);
         }
 
         public ActionResult sandwiches()
         {
-            var b = obj.sandwich();
+            var b = prod.sandwich();
             return View(b);
         }
 
         public ActionResult patties()
         {
-            var b = obj.patties();
+            var b = prod.patties();
             return View(b);
         }
 
         public ActionResult muffins()
         {
-            var b = obj.muffins();
+            var b = prod.muffins();
             return View(b);
         }
     }

@@ -7,10 +7,10 @@ namespace Eldavan.Controllers
 {
     public class UserController : Controller
     {
-        private IUserRepository obj;
+        private IUserRepository userObj;
         public UserController(IUserRepository i)
         {
-            obj = i;
+            userObj = i;
         }
         [HttpPost]
         public ActionResult login(User u1)
@@ -28,7 +28,7 @@ namespace Eldavan.Controllers
             }
             if (u1.Username != null && u1.password != null)
             {
-                var u = obj.verify();
+                var u = userObj.verify();
                 foreach (var a in u)
                 {
                     if (a.Username == u1.Username && PasswordHash.Matches(u1.password, a.password))
@@ -56,7 +56,7 @@ namespace Eldavan.Controllers
             }
             if (u1.Username != null)
             {
-                List<User> u = obj.verify();
+                List<User> u = userObj.verify();
                 foreach (var u2 in u)
                 {
                     if (u2.Username == u1.Username)
@@ -84,7 +84,7 @@ namespace Eldavan.Controllers
             if (ModelState.IsValid)
             {
                 u1.password = PasswordHash.Hash(u1.password);
-                obj.save(u1);
+                userObj.save(u1);
                 return RedirectToAction("home2", "Product");
             }
 
@@ -104,7 +104,7 @@ namespace Eldavan.Controllers
         }
         public JsonResult CheckUserName(string uname)
         {
-            List<User> u = obj.verify();
+            List<User> u = userObj.verify();
             foreach (var u2 in u)
             {
                 if (u2.Username == uname)
