@@ -54,11 +54,11 @@ namespace Eldavan.Controllers
             {
                 return Redirect("/Product/burgers");
             }
-            Burger json = new Burger();
-            json.Name = b.Name;
-            json.Price = b.Price;
-            listb.Add(json);
-            Session["abc"] = "abc;" + json.Name;
+            Burger item = new Burger();
+            item.Name = b.Name;
+            item.Price = b.Price;
+            listb.Add(item);
+            Session["abc"] = "abc;" + item.Name;
 
             return Redirect("/Product/burgers");
         }
@@ -70,11 +70,11 @@ namespace Eldavan.Controllers
             {
                 return Redirect("/Product/sandwiches");
             }
-            Sandwich json = new Sandwich();
-            json.Name = b.Name;
-            json.Price = b.Price;
-            lists.Add(json);
-            Session["abc"] = "abc;" + json.Name;
+            Sandwich item = new Sandwich();
+            item.Name = b.Name;
+            item.Price = b.Price;
+            lists.Add(item);
+            Session["abc"] = "abc;" + item.Name;
 
             return Redirect("/Product/sandwiches");
         }
@@ -86,11 +86,11 @@ namespace Eldavan.Controllers
             {
                 return Redirect("/Product/muffins");
             }
-            Muffin json = new Muffin();
-            json.Name = b.Name;
-            json.Price = b.Price;
-            listm.Add(json);
-            Session["abc"] = "abc;" + json.Name;
+            Muffin item = new Muffin();
+            item.Name = b.Name;
+            item.Price = b.Price;
+            listm.Add(item);
+            Session["abc"] = "abc;" + item.Name;
             return Redirect("/Product/muffins");
         }
         public ActionResult AddtoCartP()
@@ -101,11 +101,11 @@ namespace Eldavan.Controllers
             {
                 return Redirect("/Product/patties");
             }
-            Patty json = new Patty();
-            json.Name = b.Name;
-            json.Price = b.Price;
-            listp.Add(json);
-            Session["abc"] = "abc;" + json.Name;
+            Patty item = new Patty();
+            item.Name = b.Name;
+            item.Price = b.Price;
+            listp.Add(item);
+            Session["abc"] = "abc;" + item.Name;
             return Redirect("/Product/patties");
         }
         public ActionResult AddtoCartC()
@@ -116,11 +116,11 @@ namespace Eldavan.Controllers
             {
                 return Redirect("/Product/cookies");
             }
-            Cooky json = new Cooky();
-            json.Name = b.Name;
-            json.Price = b.Price;
-            listc.Add(json);
-            Session["abc"] = "abc;" + json.Name;
+            Cooky item = new Cooky();
+            item.Name = b.Name;
+            item.Price = b.Price;
+            listc.Add(item);
+            Session["abc"] = "abc;" + item.Name;
             return Redirect("/Product/cookies");
         }
         public ActionResult CheckOut()
@@ -169,7 +169,6 @@ namespace Eldavan.Controllers
         public ActionResult GenBill()
         {
             int sum = 0;
-            User u = new User();
             Order o = new Order();
             foreach (var a in listo)
             {
@@ -177,8 +176,7 @@ namespace Eldavan.Controllers
                 o.Name = o.Name + a.Name + ",";
             }
             o.Price = sum.ToString();
-            DateTime curdate = DateTime.Today;
-            o.Date = curdate.ToString();
+            o.Date = DateTime.Today.ToString();
             o.userId = (int?)Session["user"];
             orderObj.saveOrder(o);
             listb = new List<Burger>();

@@ -42,8 +42,7 @@ namespace Eldavan.Controllers
             }
             if (success == false)
             {
-                string abc = "Username or password invalid!";
-                ViewBag.label = abc;
+                ViewBag.label = "Username or password invalid!";
             }
             return View();
         }
