@@ -17,12 +17,10 @@ namespace Eldavan.Models
 
         public List<Admin> verify()
         {
-            List<Admin> alist;
             using (SnacktimeEntities2 db = new SnacktimeEntities2())
             {
-                alist = db.Admins.Select(x => x).ToList();
+                return db.Admins.ToList();
             }
-            return alist;
         }
     }
 }

@@ -12,8 +12,7 @@ namespace Eldavan.Models
             {
                 // ToList runs the query before the context is disposed; a lazy query returned from
                 // here would fail on first use.
-                var r = db.Burgers.Select(x => x).ToList();
-                return r;
+                return db.Burgers.ToList();
             }
         }
 
@@ -21,8 +20,7 @@ namespace Eldavan.Models
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = db.Sandwiches.Select(x => x).ToList();
-                return r;
+                return db.Sandwiches.ToList();
             }
         }
 
@@ -30,8 +28,7 @@ namespace Eldavan.Models
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = db.Cookies.Select(x => x).ToList();
-                return r;
+                return db.Cookies.ToList();
             }
         }
 
@@ -39,8 +36,7 @@ namespace Eldavan.Models
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = db.Patties.Select(x => x).ToList();
-                return r;
+                return db.Patties.ToList();
             }
         }
 
@@ -48,8 +44,7 @@ namespace Eldavan.Models
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = db.Muffins.Select(x => x).ToList();
-                return r;
+                return db.Muffins.ToList();
             }
         }
 
@@ -111,10 +106,9 @@ namespace Eldavan.Models
             
                 using (var db = new SnacktimeEntities2())
                 {
-                    var r = (from m in db.Burgers
+                    return (from m in db.Burgers
                              where m.Name == b.Name
                              select m).ToList();
-                    return r;
                 }
                 
         }
@@ -128,10 +122,9 @@ namespace Eldavan.Models
 
             using (var db = new SnacktimeEntities2())
             {
-                var r = (from m in db.Sandwiches
+                return (from m in db.Sandwiches
                          where m.Id == b.Id
                          select m).ToList();
-                return r;
             }
 
         }
@@ -140,20 +133,18 @@ namespace Eldavan.Models
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = (from m in db.Muffins
+                return (from m in db.Muffins
                          where m.Id == b.Id
                          select m).ToList();
-                return r;
             }
         }
         public List<Cooky> findc(Cooky b)
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = (from m in db.Cookies
+                return (from m in db.Cookies
                          where m.Id == b.Id
                          select m).ToList();
-                return r;
             }
         }
 
@@ -161,10 +152,9 @@ namespace Eldavan.Models
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = (from m in db.Patties
+                return (from m in db.Patties
                          where m.Id == b.Id
                          select m).ToList();
-                return r;
             }
         }
 

@@ -26,8 +26,7 @@ namespace Eldavan.Models
         {
             using (var db = new SnacktimeEntities2())
             {
-                var r = db.Users.Select(x => x).ToList();
-                return r;
+                return db.Users.ToList();
             }
         }
     }
