@@ -85,12 +85,10 @@ namespace Eldavan.Controllers
             bool success = false;
             if (u1.Username == null)
             {
-                success = false;
                 ModelState.AddModelError("Username", "Please provide a valid Username");
             }
             if (u1.Password == null)
             {
-                success = false;
                 ModelState.AddModelError("Password", "Please provide a valid Password");
             }
             if (u1.Username != null && u1.Password != null)
