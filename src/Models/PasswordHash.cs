@@ -9,6 +9,8 @@ namespace Eldavan.Models
     public static class PasswordHash
     {
         private const int Iterations = 10000;
+        private const int SaltBytes = 16;
+        private const int HashBytes = 32;
 
         public static string Hash(string password)
         {
@@ -16,9 +18,9 @@ namespace Eldavan.Models
             {
                 return null;
             }
-            using (var pbkdf2 = new Rfc2898DeriveBytes(password, 16, Iterations))
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, SaltBytes, Iterations))
             {
-                return Convert.ToBase64String(pbkdf2.Salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+                return Convert.ToBase64String(pbkdf2.Salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(HashBytes));
             }
         }
 
@@ -31,7 +33,7 @@ namespace Eldavan.Models
             }
             using (var pbkdf2 = new Rfc2898DeriveBytes(password, Convert.FromBase64String(parts[0]), Iterations))
             {
-                return Convert.ToBase64String(pbkdf2.GetBytes(32)) == parts[1];
+                return Convert.ToBase64String(pbkdf2.GetBytes(HashBytes)) == parts[1];
             }
         }
     }
